@@ -253,4 +253,288 @@ namespace AxMSTSCLib
 	//   e:
 	//     The event data.
 	public delegate void IRemoteDesktopClientEvents_OnTouchPointerCursorMovedEventHandler(object sender, IRemoteDesktopClientEvents_OnTouchPointerCursorMovedEvent e);
+
+	public class IMsTscAxEvents_OnChannelReceivedDataEvent
+	{
+		public string chanName;
+		public string data;
+
+		public IMsTscAxEvents_OnChannelReceivedDataEvent(string chanName, string data)
+		{
+			this.chanName = chanName;
+			this.data = data;
+		}
+	}
+
+	public class IMsTscAxEvents_OnConfirmCloseEvent
+	{
+		public bool pfAllowClose;
+
+		public IMsTscAxEvents_OnConfirmCloseEvent(bool pfAllowClose)
+		{
+			this.pfAllowClose = pfAllowClose;
+		}
+	}
+
+	public class IMsTscAxEvents_OnDisconnectedEvent
+	{
+		public int discReason;
+
+		public IMsTscAxEvents_OnDisconnectedEvent(int discReason)
+		{
+			this.discReason = discReason;
+		}
+	}
+
+	public class IMsTscAxEvents_OnFatalErrorEvent
+	{
+		public int errorCode;
+
+		public IMsTscAxEvents_OnFatalErrorEvent(int errorCode)
+		{
+			this.errorCode = errorCode;
+		}
+	}
+
+	public class IMsTscAxEvents_OnFocusReleasedEvent
+	{
+		public int iDirection;
+
+		public IMsTscAxEvents_OnFocusReleasedEvent(int iDirection)
+		{
+			this.iDirection = iDirection;
+		}
+	}
+
+	public class IMsTscAxEvents_OnLogonErrorEvent
+	{
+		public int lError;
+
+		public IMsTscAxEvents_OnLogonErrorEvent(int lError)
+		{
+			this.lError = lError;
+		}
+	}
+
+	public class IMsTscAxEvents_OnMouseInputModeChangedEvent
+	{
+		public bool fMouseModeRelative;
+
+		public IMsTscAxEvents_OnMouseInputModeChangedEvent(bool fMouseModeRelative)
+		{
+			this.fMouseModeRelative = fMouseModeRelative;
+		}
+	}
+
+	public class IMsTscAxEvents_OnNetworkStatusChangedEvent
+	{
+		public uint qualityLevel;
+		public int bandwidth;
+		public int rtt;
+
+		public IMsTscAxEvents_OnNetworkStatusChangedEvent(uint qualityLevel, int bandwidth, int rtt)
+		{
+			this.qualityLevel = qualityLevel;
+			this.bandwidth = bandwidth;
+			this.rtt = rtt;
+		}
+	}
+
+	public class IMsTscAxEvents_OnReceivedTSPublicKeyEvent
+	{
+		public string publicKey;
+		public bool pfContinueLogon;
+
+		public IMsTscAxEvents_OnReceivedTSPublicKeyEvent(string publicKey, bool pfContinueLogon)
+		{
+			this.publicKey = publicKey;
+			this.pfContinueLogon = pfContinueLogon;
+		}
+	}
+
+	public class IMsTscAxEvents_OnRemoteDesktopSizeChangeEvent
+	{
+		public int width;
+		public int height;
+
+		public IMsTscAxEvents_OnRemoteDesktopSizeChangeEvent(int width, int height)
+		{
+			this.width = width;
+			this.height = height;
+		}
+	}
+
+	public class IMsTscAxEvents_OnRemoteProgramDisplayedEvent
+	{
+		public bool vbDisplayed;
+		public uint uDisplayInformation;
+
+		public IMsTscAxEvents_OnRemoteProgramDisplayedEvent(bool vbDisplayed, uint uDisplayInformation)
+		{
+			this.vbDisplayed = vbDisplayed;
+			this.uDisplayInformation = uDisplayInformation;
+		}
+	}
+
+	public class IMsTscAxEvents_OnRemoteProgramResultEvent
+	{
+		public string bstrRemoteProgram;
+		public int lError;
+		public bool vbIsExecutable;
+
+		public IMsTscAxEvents_OnRemoteProgramResultEvent(string bstrRemoteProgram, int lError, bool vbIsExecutable)
+		{
+			this.bstrRemoteProgram = bstrRemoteProgram;
+			this.lError = lError;
+			this.vbIsExecutable = vbIsExecutable;
+		}
+	}
+
+	public class IMsTscAxEvents_OnRemoteWindowDisplayedEvent
+	{
+		public bool vbDisplayed;
+		public IntPtr hwnd;
+		public int windowAttribute;
+
+		public IMsTscAxEvents_OnRemoteWindowDisplayedEvent(bool vbDisplayed, IntPtr hwnd, int windowAttribute)
+		{
+			this.vbDisplayed = vbDisplayed;
+			this.hwnd = hwnd;
+			this.windowAttribute = windowAttribute;
+		}
+	}
+
+	public class IMsTscAxEvents_OnServiceMessageReceivedEvent
+	{
+		public string serviceMessage;
+
+		public IMsTscAxEvents_OnServiceMessageReceivedEvent(string serviceMessage)
+		{
+			this.serviceMessage = serviceMessage;
+		}
+	}
+
+	public class IMsTscAxEvents_OnUserNameAcquiredEvent
+	{
+		public string bstrUserName;
+
+		public IMsTscAxEvents_OnUserNameAcquiredEvent(string bstrUserName)
+		{
+			this.bstrUserName = bstrUserName;
+		}
+	}
+
+	public class IMsTscAxEvents_OnWarningEvent
+	{
+		public int warningCode;
+
+		public IMsTscAxEvents_OnWarningEvent(int warningCode)
+		{
+			this.warningCode = warningCode;
+		}
+	}
+
+	public class IRemoteDesktopClientEvents_OnAdminMessageReceivedEvent
+	{
+		public string adminMessage;
+
+		public IRemoteDesktopClientEvents_OnAdminMessageReceivedEvent(string adminMessage)
+		{
+			this.adminMessage = adminMessage;
+		}
+	}
+
+	public class IRemoteDesktopClientEvents_OnAutoReconnectingEvent
+	{
+		public int disconnectReason;
+		public int ExtendedDisconnectReason;
+		public string disconnectErrorMessage;
+		public bool networkAvailable;
+		public int attemptCount;
+		public int maxAttemptCount;
+
+		public IRemoteDesktopClientEvents_OnAutoReconnectingEvent(int disconnectReason, int ExtendedDisconnectReason, string disconnectErrorMessage, bool networkAvailable, int attemptCount, int maxAttemptCount)
+		{
+			this.disconnectReason = disconnectReason;
+			this.ExtendedDisconnectReason = ExtendedDisconnectReason;
+			this.disconnectErrorMessage = disconnectErrorMessage;
+			this.networkAvailable = networkAvailable;
+			this.attemptCount = attemptCount;
+			this.maxAttemptCount = maxAttemptCount;
+		}
+	}
+
+	public class IRemoteDesktopClientEvents_OnDisconnectedEvent
+	{
+		public int disconnectReason;
+		public int ExtendedDisconnectReason;
+		public string disconnectErrorMessage;
+
+		public IRemoteDesktopClientEvents_OnDisconnectedEvent(int disconnectReason, int ExtendedDisconnectReason, string disconnectErrorMessage)
+		{
+			this.disconnectReason = disconnectReason;
+			this.ExtendedDisconnectReason = ExtendedDisconnectReason;
+			this.disconnectErrorMessage = disconnectErrorMessage;
+		}
+	}
+
+	public class IRemoteDesktopClientEvents_OnKeyCombinationPressedEvent
+	{
+		public int keyCombination;
+
+		public IRemoteDesktopClientEvents_OnKeyCombinationPressedEvent(int keyCombination)
+		{
+			this.keyCombination = keyCombination;
+		}
+	}
+
+	public class IRemoteDesktopClientEvents_OnNetworkStatusChangedEvent
+	{
+		public uint qualityLevel;
+		public int bandwidth;
+		public int rtt;
+
+		public IRemoteDesktopClientEvents_OnNetworkStatusChangedEvent(uint qualityLevel, int bandwidth, int rtt)
+		{
+			this.qualityLevel = qualityLevel;
+			this.bandwidth = bandwidth;
+			this.rtt = rtt;
+		}
+	}
+
+	public class IRemoteDesktopClientEvents_OnRemoteDesktopSizeChangedEvent
+	{
+		public int width;
+		public int height;
+
+		public IRemoteDesktopClientEvents_OnRemoteDesktopSizeChangedEvent(int width, int height)
+		{
+			this.width = width;
+			this.height = height;
+		}
+	}
+
+	public class IRemoteDesktopClientEvents_OnStatusChangedEvent
+	{
+		public int statusCode;
+		public string statusMessage;
+
+		public IRemoteDesktopClientEvents_OnStatusChangedEvent(int statusCode, string statusMessage)
+		{
+			this.statusCode = statusCode;
+			this.statusMessage = statusMessage;
+		}
+	}
+
+	public class IRemoteDesktopClientEvents_OnTouchPointerCursorMovedEvent
+	{
+		public int x;
+		public int y;
+
+		public IRemoteDesktopClientEvents_OnTouchPointerCursorMovedEvent(int x, int y)
+		{
+			this.x = x;
+			this.y = y;
+		}
+	}
 }
