@@ -111,12 +111,25 @@ namespace Cytenia.SDK.Tests
             Assert.Null(Value("Token"));
         }
 
-        /// <summary>
-        /// Closes each message box the sign-in shows, and any window still open after 30 seconds.
-        /// </summary>
-        private static void Login(string siteUrl)
+        [Fact]
+        public void UnexpectedErrorIsLogged()
         {
-            DateTime deadline = DateTime.Now.AddSeconds(30);
+            string log = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Cytenia", "Cytenia.log");
+            File.Delete(log);
+            Registry.SetValue(@"HKEY_CURRENT_USER\Software\Cytenia", "Workspace", 1);
+
+            Login("https://acme.cytenia.com", 3);
+
+            Assert.Contains(" Error ", File.ReadAllText(log));
+            Assert.Null(Value("Token"));
+        }
+
+        /// <summary>
+        /// Closes each message box the sign-in shows, and any window still open after the seconds given.
+        /// </summary>
+        private static void Login(string siteUrl, int seconds = 30)
+        {
+            DateTime deadline = DateTime.Now.AddSeconds(seconds);
             using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200, Enabled = true })
             {
                 timer.Tick += (sender, e) =>
