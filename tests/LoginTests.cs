@@ -124,6 +124,20 @@ namespace Cytenia.SDK.Tests
             Assert.Null(Value("Token"));
         }
 
+        [Fact]
+        public void UnusableBrowserProfileIsLogged()
+        {
+            string profile = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "CustomWebView2");
+            string log = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Cytenia", "Cytenia.log");
+            File.Delete(log);
+            File.WriteAllText(profile, "");
+
+            Login("https://acme.cytenia.com", 5);
+            File.Delete(profile);
+
+            Assert.Contains(" Error ", File.ReadAllText(log));
+        }
+
         /// <summary>
         /// Closes each message box the sign-in shows, and any window still open after the seconds given.
         /// </summary>

@@ -124,7 +124,10 @@ namespace Cytenia.SDK
                     e.Response.StatusCode == (int)HttpStatusCode.OK)
                 {
                     string workspaceName = e.Request.Uri.Replace(apiEndpointGetWorkspace, "");
-                    baseUrl = "https://" + workspaceName + ".cytenia.com";
+                    if (IsValidSiteURL("https://" + workspaceName + ".cytenia.com"))
+                    {
+                        baseUrl = "https://" + workspaceName + ".cytenia.com";
+                    }
                 }
             }
             else if (e.Request.Uri.StartsWith(baseUrl + "/auth/session", StringComparison.Ordinal) ||
@@ -207,27 +210,35 @@ namespace Cytenia.SDK
 
         private async void InitializeAsync()
         {
-            string customPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "CustomWebView2");
-            // A fixed profile folder under AppData keeps the browser's cookies and session between
-            // runs.
-            CoreWebView2Environment env = await CoreWebView2Environment.CreateAsync(userDataFolder: customPath);
-            // CoreWebView2 stays null until this completes, so the settings and events below
-            // depend on it.
-            await webView.EnsureCoreWebView2Async(env);
-            webView.Source = new Uri(baseUrl);
+            try
+            {
+                string customPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "CustomWebView2");
+                // A fixed profile folder under AppData keeps the browser's cookies and session between
+                // runs.
+                CoreWebView2Environment env = await CoreWebView2Environment.CreateAsync(userDataFolder: customPath);
+                // CoreWebView2 stays null until this completes, so the settings and events below
+                // depend on it.
+                await webView.EnsureCoreWebView2Async(env);
+                webView.Source = new Uri(baseUrl);
 
-            webView.CoreWebView2.Settings.AreHostObjectsAllowed = false;
-            webView.CoreWebView2.Settings.IsWebMessageEnabled = false;
-            webView.CoreWebView2.Settings.AreDefaultScriptDialogsEnabled = false;
-            webView.CoreWebView2.Settings.IsGeneralAutofillEnabled = false;
-            webView.CoreWebView2.Settings.IsPasswordAutosaveEnabled = false;
-            webView.CoreWebView2.Settings.AreDevToolsEnabled = false;
-            webView.CoreWebView2.Settings.AreDefaultContextMenusEnabled = false;
+                webView.CoreWebView2.Settings.AreHostObjectsAllowed = false;
+                webView.CoreWebView2.Settings.IsWebMessageEnabled = false;
+                webView.CoreWebView2.Settings.AreDefaultScriptDialogsEnabled = false;
+                webView.CoreWebView2.Settings.IsGeneralAutofillEnabled = false;
+                webView.CoreWebView2.Settings.IsPasswordAutosaveEnabled = false;
+                webView.CoreWebView2.Settings.AreDevToolsEnabled = false;
+                webView.CoreWebView2.Settings.AreDefaultContextMenusEnabled = false;
 
-            webView.CoreWebView2.WebResourceResponseReceived += CoreWebView2_WebResourceResponseReceived;
-            webView.CoreWebView2.NavigationStarting += CoreWebView2_NavigationStarting;
-            webView.CoreWebView2.FrameNavigationStarting += CoreWebView2_FrameNavigationStarting;
-            webView.CoreWebView2.ServerCertificateErrorDetected += CoreWebView2_ServerCertificateErrorDetected;
+                webView.CoreWebView2.WebResourceResponseReceived += CoreWebView2_WebResourceResponseReceived;
+                webView.CoreWebView2.NavigationStarting += CoreWebView2_NavigationStarting;
+                webView.CoreWebView2.FrameNavigationStarting += CoreWebView2_FrameNavigationStarting;
+                webView.CoreWebView2.ServerCertificateErrorDetected += CoreWebView2_ServerCertificateErrorDetected;
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show("An error ocurred when loading the login form.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                Logger.Instance.SaveLog(ex.Message, EventLogEntryType.Error);
+            }
         }
 
         #endregion
